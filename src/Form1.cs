@@ -464,7 +464,7 @@ namespace BrivoZo
             {
                 string out_file, in_file;
 
-                String out_file_base = comboBox_output.Items[this.comboBox_output.SelectedIndex] + "\\";
+                String out_file_base = comboBox_output.Items[this.comboBox_output.SelectedIndex] + System.IO.Path.DirectorySeparatorChar.ToString();
                 out_file = out_file_base;
 
                 for (int idx = 0; idx < listView_filelist.SelectedIndices.Count; idx++)
@@ -488,7 +488,7 @@ namespace BrivoZo
         {
             string out_file, in_file;
 
-            String out_file_base = comboBox_output.Items[this.comboBox_output.SelectedIndex] + "\\";
+            String out_file_base = comboBox_output.Items[this.comboBox_output.SelectedIndex] + System.IO.Path.DirectorySeparatorChar.ToString();
 
             try
             {

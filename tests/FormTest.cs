@@ -58,6 +58,14 @@ namespace BrivoZo.Tests
         protected static string Rows(int count) =>
             string.Join("\n", Enumerable.Range(1, count).Select(Row)) + "\n";
 
+        // starts with the test's log folder and output folder picked
+        protected void StartInTestFolders()
+        {
+            Start();
+            Pick("comboBox1", logDir);
+            Pick("comboBox_output", outDir);
+        }
+
         // picks a folder in a folder list as Browse does
         protected void Pick(string list, string folder)
         {

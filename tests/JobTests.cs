@@ -68,9 +68,7 @@ namespace BrivoZo.Tests
         [Fact]
         public void FoldersAndOptions_AreRememberedForTheNextStart()
         {
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
             Get<ComboBox>("comboBox_sec_per_pt").SelectedIndex = 4;
             CheckedListBox options = Get<CheckedListBox>("checkedListBox_conv_options");
             options.SetItemChecked(1, true);
@@ -88,9 +86,7 @@ namespace BrivoZo.Tests
         {
             Log("one.csv", Header + Rows(2));
             Log("two.csv", Header + Rows(3));
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
             Select(0, 1);
 
             Get<Button>("button_convert").PerformClick();
@@ -105,9 +101,7 @@ namespace BrivoZo.Tests
         {
             Log("one.csv", Header + Rows(2));
             Log("two.csv", Header + Rows(2));
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
             Select(FileList.Items.Cast<ListViewItem>().First(it => it.Text.EndsWith("two.csv")).Index);
 
             Get<Button>("button_open_ge").PerformClick();
@@ -133,9 +127,7 @@ namespace BrivoZo.Tests
         public void SecondsPerPoint_WritesTheFirstEveryNthAndTheLastRow()
         {
             Log("nine.csv", Header + Rows(9));
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
             Get<ComboBox>("comboBox_sec_per_pt").SelectedIndex = 1;  // 2 seconds
 
             Get<Button>("button_convert").PerformClick();
@@ -147,9 +139,7 @@ namespace BrivoZo.Tests
         public void OutputOptions_KeepOneChecked_PointsDescribeTheirRows_BothWriteTracksThenPoints()
         {
             Log("one.csv", Header + Rows(3));
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
             CheckedListBox options = Get<CheckedListBox>("checkedListBox_conv_options");
             Button convert = Get<Button>("button_convert");
 
@@ -184,9 +174,7 @@ namespace BrivoZo.Tests
                 + "170.0, 10:00:03, 1000.0, -97.3, 2026-08-01, \n"
                 + "170.0, 10:00:04, 2000.0, -97.4, 2026-08-01, 30.4\n"
                 + "170.0, 10:00:05");
-            Start();
-            Pick("comboBox1", logDir);
-            Pick("comboBox_output", outDir);
+            StartInTestFolders();
 
             Get<Button>("button_convert").PerformClick();
 

@@ -333,14 +333,14 @@ namespace BrivoZo
                                         continue;
                                     }
 
-                                    double.Parse(split[longitude_idx]);
+                                    double.Parse(split[longitude_idx], System.Globalization.CultureInfo.InvariantCulture);
 
                                     // convert the units
                                     if (alt_str.Length == 0)
                                         alt_str = "0";
-                                    double alt = Double.Parse(alt_str);
+                                    double alt = Double.Parse(alt_str, System.Globalization.CultureInfo.InvariantCulture);
                                     alt *= UTL_FT_TO_MT;
-                                    alt_str = alt.ToString("0.00");
+                                    alt_str = alt.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
                                     cnt++;
                                     if (bKmlPath)

@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -94,6 +95,19 @@ namespace BrivoZo.Tests
             Assert.Equal(new[] { "-97.6610000,30.1910000,304.80", "-97.6620000,30.1920000,304.80" }, Coordinates(ReadKml("one.kml")));
             Assert.Equal(3, Coordinates(ReadKml("two.kml")).Length);
             Assert.Contains("Converted " + Path.Combine(logDir, "two.csv") + " to " + Path.Combine(outDir, "two.kml") + "\r\n", Output);
+
+            // a locale with a decimal comma reads and writes the same numbers
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Get<Button>("button_convert").PerformClick();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new[] { "-97.6610000,30.1910000,304.80", "-97.6620000,30.1920000,304.80" }, Coordinates(ReadKml("one.kml")));
         }
 
         [Fact]

@@ -185,7 +185,7 @@ namespace BrivoZo
             int date_idx = 1, time_idx = 1;
             string[] fields = null;
             string str, str1;
-            bool done_1st_point = true;
+            bool at_1st_point = true;
             int rec_num = 0;
             int i;
             Int64 cnt = 0L;
@@ -238,7 +238,7 @@ namespace BrivoZo
                 }
                 xr_out.WriteElementString("open", "1");
             
-                done_1st_point = true;
+                at_1st_point = true;
                 alt_msl_idx = 6; hdg_true_idx = 14; // altmsl, hdg
                 latitude_idx = 4; longitude_idx = 5;
                 date_idx = 1; time_idx = 1;
@@ -259,7 +259,7 @@ namespace BrivoZo
                     {
                         string[] split = str1.Split(new Char[] { ',' });
 
-                        if (done_1st_point && str1.Contains("Latitude"))
+                        if (at_1st_point && str1.Contains("Latitude"))
                         {
                             bool[] got_format = { false, false, false, false, false, false }; // latitude, longitude, altmsl, hdg, time, date
 
@@ -345,9 +345,9 @@ namespace BrivoZo
                                     cnt++;
                                     if (bKmlPath)
                                     {
-                                        if (done_1st_point || ((cnt % 3600) == 0))
+                                        if (at_1st_point || ((cnt % 3600) == 0))
                                         {
-                                            if (!done_1st_point)
+                                            if (!at_1st_point)
                                             {
                                                 xr_out.WriteEndElement();
                                                 xr_out.WriteEndElement();
@@ -375,7 +375,7 @@ namespace BrivoZo
                                         }
                                     }
 
-                                    if (done_1st_point
+                                    if (at_1st_point
                                         || ((cnt % gap_sec) == 0)
                                         || ((sr_in.EndOfStream && ((str == null) || str.Length < str1.Length))))
                                     {
@@ -414,7 +414,7 @@ namespace BrivoZo
                                             xr_out.WriteEndElement();
                                         }
                                     }
-                                    done_1st_point = false;
+                                    at_1st_point = false;
                                 }
                                 catch
                                 {
@@ -426,7 +426,7 @@ namespace BrivoZo
                         }
                     }
                 }
-                if (!done_1st_point)
+                if (!at_1st_point)
                 {
                     if (bKmlPath)
                     {

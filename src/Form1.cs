@@ -345,7 +345,7 @@ namespace BrivoZo
                                     cnt++;
                                     if (bKmlPath)
                                     {
-                                        if (at_1st_point || ((cnt % 3600) == 0))
+                                        if (at_1st_point || ((cnt % UTL_SCND_PER_HOUR) == 0))
                                         {
                                             if (!at_1st_point)
                                             {

@@ -49,7 +49,7 @@ namespace BrivoZo
             this.button_browse.TabIndex = 1;
             this.button_browse.Text = "Browse";
             this.button_browse.UseVisualStyleBackColor = true;
-            this.button_browse.Click += new System.EventHandler(this.button1_Click);
+            this.button_browse.Click += new System.EventHandler(this.button_browse_Click);
             // 
             // comboBox1
             // 
@@ -89,7 +89,7 @@ namespace BrivoZo
             this.button_convert.TabIndex = 4;
             this.button_convert.Text = "Convert To Kml";
             this.button_convert.UseVisualStyleBackColor = true;
-            this.button_convert.Click += new System.EventHandler(this.button2_Click);
+            this.button_convert.Click += new System.EventHandler(this.button_convert_Click);
             // 
             // folder_output
             // 

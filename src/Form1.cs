@@ -77,7 +77,7 @@ namespace BrivoZo
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void button_browse_Click(object sender, EventArgs e)
         {
             DialogResult result = this.folderBrowserDialog1.ShowDialog();
             if (DialogResult.OK == result)
@@ -458,7 +458,7 @@ namespace BrivoZo
             this.textBox_output.ScrollToCaret();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void button_convert_Click(object sender, EventArgs e)
         {
             if (listView_filelist.SelectedIndices.Count > 0)
             {

@@ -16,9 +16,9 @@ namespace BrivoZo
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
-            this.folderBrowserDialog1 = new System.Windows.Forms.FolderBrowserDialog();
+            this.folder_input = new System.Windows.Forms.FolderBrowserDialog();
             this.button_browse = new System.Windows.Forms.Button();
-            this.comboBox1 = new System.Windows.Forms.ComboBox();
+            this.comboBox_input = new System.Windows.Forms.ComboBox();
             this.label1 = new System.Windows.Forms.Label();
             this.button_open_ge = new System.Windows.Forms.Button();
             this.button_convert = new System.Windows.Forms.Button();
@@ -35,11 +35,11 @@ namespace BrivoZo
             this.label3 = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
-            // folderBrowserDialog1
+            // folder_input
             // 
-            this.folderBrowserDialog1.Description = "Open Dorleren Log Folder";
-            this.folderBrowserDialog1.RootFolder = System.Environment.SpecialFolder.MyComputer;
-            this.folderBrowserDialog1.ShowNewFolderButton = false;
+            this.folder_input.Description = "Open Dorleren Log Folder";
+            this.folder_input.RootFolder = System.Environment.SpecialFolder.MyComputer;
+            this.folder_input.ShowNewFolderButton = false;
             // 
             // button_browse
             // 
@@ -51,16 +51,16 @@ namespace BrivoZo
             this.button_browse.UseVisualStyleBackColor = true;
             this.button_browse.Click += new System.EventHandler(this.button_browse_Click);
             // 
-            // comboBox1
+            // comboBox_input
             // 
-            this.comboBox1.DisplayMember = "\"";
-            this.comboBox1.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBox1.FormattingEnabled = true;
-            this.comboBox1.Location = new System.Drawing.Point(13, 33);
-            this.comboBox1.Name = "comboBox1";
-            this.comboBox1.Size = new System.Drawing.Size(328, 21);
-            this.comboBox1.TabIndex = 3;
-            this.comboBox1.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+            this.comboBox_input.DisplayMember = "\"";
+            this.comboBox_input.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBox_input.FormattingEnabled = true;
+            this.comboBox_input.Location = new System.Drawing.Point(13, 33);
+            this.comboBox_input.Name = "comboBox_input";
+            this.comboBox_input.Size = new System.Drawing.Size(328, 21);
+            this.comboBox_input.TabIndex = 3;
+            this.comboBox_input.SelectedIndexChanged += new System.EventHandler(this.comboBox_input_SelectedIndexChanged);
             // 
             // label1
             // 
@@ -241,7 +241,7 @@ namespace BrivoZo
             this.Controls.Add(this.button_open_ge);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.button_convert);
-            this.Controls.Add(this.comboBox1);
+            this.Controls.Add(this.comboBox_input);
             this.Controls.Add(this.button_browse);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "Form1";
@@ -252,12 +252,12 @@ namespace BrivoZo
 
         }
 
-        private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
+        private System.Windows.Forms.FolderBrowserDialog folder_input;
         private System.Windows.Forms.FolderBrowserDialog folder_output;
         private System.Windows.Forms.Button button_browse;
         private System.Windows.Forms.Button button_open_ge;
         private System.Windows.Forms.Button button_convert;
-        private System.Windows.Forms.ComboBox comboBox1;
+        private System.Windows.Forms.ComboBox comboBox_input;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox comboBox_output;
         private System.Windows.Forms.Label label_output;

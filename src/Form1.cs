@@ -79,14 +79,14 @@ namespace BrivoZo
 
         private void button_browse_Click(object sender, EventArgs e)
         {
-            DialogResult result = this.folderBrowserDialog1.ShowDialog();
+            DialogResult result = this.folder_input.ShowDialog();
             if (DialogResult.OK == result)
             {
-                string fileName = this.folderBrowserDialog1.SelectedPath;
-                int i = comboBox1.Items.IndexOf(fileName);
+                string fileName = this.folder_input.SelectedPath;
+                int i = comboBox_input.Items.IndexOf(fileName);
                 if (i < 0)
-                    i = comboBox1.Items.Add(fileName);
-                comboBox1.SelectedIndex = i;
+                    i = comboBox_input.Items.Add(fileName);
+                comboBox_input.SelectedIndex = i;
             }
         }
 
@@ -115,13 +115,13 @@ namespace BrivoZo
 
             cmd_line_args = System.Environment.GetCommandLineArgs();
 
-            i = comboBox1.Items.Add(System.IO.Path.GetDirectoryName(cur_dir));
+            i = comboBox_input.Items.Add(System.IO.Path.GetDirectoryName(cur_dir));
 
             string my_dir = Properties.Settings.Default.last_input_dir;
             if (System.IO.Directory.Exists(my_dir))
             {
-                if (!comboBox1.Items.Contains(my_dir))
-                    i = comboBox1.Items.Add(my_dir);
+                if (!comboBox_input.Items.Contains(my_dir))
+                    i = comboBox_input.Items.Add(my_dir);
             }
             try 
             {
@@ -131,15 +131,15 @@ namespace BrivoZo
                     my_dir = dir_name;
                     if ((dir_name != null) && System.IO.Directory.Exists(my_dir))
                     {
-                        if (!comboBox1.Items.Contains(my_dir))
-                            i = comboBox1.Items.Add(my_dir);
+                        if (!comboBox_input.Items.Contains(my_dir))
+                            i = comboBox_input.Items.Add(my_dir);
                     }
 
                 }
             }
             catch {}
             
-            comboBox1.SelectedIndex = i;
+            comboBox_input.SelectedIndex = i;
 
             my_dir = Properties.Settings.Default.dflt_output_dir;
             if (my_dir != Properties.Settings.Default.last_output_dir)
@@ -167,16 +167,16 @@ namespace BrivoZo
             }
         }
 
-        private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void comboBox_input_SelectedIndexChanged(object sender, EventArgs e)
         {
-            string dir_name = comboBox1.Items[comboBox1.SelectedIndex].ToString();
+            string dir_name = comboBox_input.Items[comboBox_input.SelectedIndex].ToString();
             load_dir(dir_name);
 
-            dir_name = comboBox1.Items[comboBox1.SelectedIndex].ToString();
+            dir_name = comboBox_input.Items[comboBox_input.SelectedIndex].ToString();
             Properties.Settings.Default.last_input_dir = dir_name;
             Properties.Settings.Default.Save();
 
-            this.folderBrowserDialog1.SelectedPath = dir_name;
+            this.folder_input.SelectedPath = dir_name;
         }
         private void convert_to_kml(string in_file, string out_file)
         {

@@ -62,7 +62,7 @@ namespace BrivoZo.Tests
         protected void StartInTestFolders()
         {
             Start();
-            Pick("comboBox1", logDir);
+            Pick("comboBox_input", logDir);
             Pick("comboBox_output", outDir);
         }
 

@@ -51,7 +51,7 @@ namespace BrivoZo.Tests
             Log("notes.txt", "");
             Start();
 
-            Pick("comboBox1", logDir);
+            Pick("comboBox_input", logDir);
 
             Assert.Equal(new[] { "a.csv", "b.csv" }, FileList.Items.Cast<ListViewItem>().Select(it => Path.GetFileName(it.Text)).OrderBy(n => n));
             foreach (ListViewItem item in FileList.Items)
@@ -60,7 +60,7 @@ namespace BrivoZo.Tests
             Assert.True(Get<Button>("button_convert").Enabled);
 
             string missing = Path.Combine(logDir, "missing");
-            Pick("comboBox1", missing);
+            Pick("comboBox_input", missing);
 
             Assert.Empty(FileList.Items);
             Assert.Contains(missing, Output.Substring(Output.LastIndexOf("found 2 files")));
@@ -76,7 +76,7 @@ namespace BrivoZo.Tests
             options.SelectedIndex = 1;
             Start();
 
-            Assert.Contains(logDir, Get<ComboBox>("comboBox1").Items.Cast<string>());
+            Assert.Contains(logDir, Get<ComboBox>("comboBox_input").Items.Cast<string>());
             Assert.Equal(outDir, Get<ComboBox>("comboBox_output").SelectedItem);
             Assert.Equal(4, Get<ComboBox>("comboBox_sec_per_pt").SelectedIndex);
             Assert.True(Get<CheckedListBox>("checkedListBox_conv_options").GetItemChecked(1));
@@ -129,7 +129,7 @@ namespace BrivoZo.Tests
         {
             Log("one.csv", Header + Rows(2));
             Start();
-            Pick("comboBox1", logDir);
+            Pick("comboBox_input", logDir);
             string before = Output;
 
             Get<Button>("button_open").PerformClick();

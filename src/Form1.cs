@@ -35,8 +35,8 @@ namespace BrivoZo
             {
 
                 listView_filelist.Clear();
-                DirectoryInfo x = new DirectoryInfo(dir_name);
-                FileInfo[] files = x.GetFiles("*.csv");
+                DirectoryInfo dir_info = new DirectoryInfo(dir_name);
+                FileInfo[] files = dir_info.GetFiles("*.csv");
 
                 this.listView_filelist.Columns.Clear();
                
@@ -68,7 +68,7 @@ namespace BrivoZo
                     this.listView_filelist.Columns[1].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
                 }
 
-                this.textBox_output.Text = this.textBox_output.Text + "Scanned directory " + x
+                this.textBox_output.Text = this.textBox_output.Text + "Scanned directory " + dir_info
                                          + " found " + files.Length.ToString() + " files\r\n";
             }
             catch (Exception ex)

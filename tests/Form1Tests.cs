@@ -10,7 +10,7 @@ using Xunit;
 
 namespace BrivoZo.Tests
 {
-    public class JobTests : FormTest
+    public class Form1Tests : FormTest
     {
         [Fact]
         public void Start_ShowsBannerOptionsAndDefaultOutputFolder()
